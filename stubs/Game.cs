@@ -109,8 +109,6 @@ public class RadialEntry
 {
     public int commandIdx;
     public XUiV_Sprite icon;
-    public string atlas;
-    public string text;
     public string selectionText;
 }
 
@@ -125,7 +123,7 @@ public class XUiC_Radial : XUiController
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void CreateRadialEntry(int _commandIdx, string _icon, string _atlas, string _text, string _selectionText, bool _highlighted)
     {
-        entries.Add(new RadialEntry { commandIdx = _commandIdx, icon = new XUiV_Sprite { SpriteName = _icon }, atlas = _atlas, text = _text, selectionText = _selectionText });
+        entries.Add(new RadialEntry { commandIdx = _commandIdx, icon = new XUiV_Sprite { SpriteName = _icon }, selectionText = _selectionText });
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
