@@ -8,7 +8,7 @@ using System.Reflection;
 
 // 1. The game's own keys; each mod's keys come with the mod below.
 string repo = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-foreach (var (key, text) in new[] { ("inpActChatName", "Chat"), ("entityJunkDrone", "Drone"), ("workbench", "Workbench"), ("meleeClub", "Club"), ("resourceWood", "Wood") })
+foreach (var (key, text) in new[] { ("inpActChatName", "Chat"), ("entityJunkDrone", "Drone"), ("workbench", "Workbench"), ("resourceWood", "Wood") })
 {
     Localization.dictionary[key] = text;
 }
