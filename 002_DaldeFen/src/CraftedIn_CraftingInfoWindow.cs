@@ -6,7 +6,7 @@ namespace DaldeFen
     internal class CraftedIn_CraftingInfoWindow
     {
         [HarmonyPatch (typeof(XUiC_CraftingInfoWindow))]
-        internal class Ammo_CraftingInfoWindowPatch
+        internal class CraftingInfoWindowPatch
         {
             /// <summary>
             /// Runs after the game's own lookup; for the bindings handled here it replaces value
