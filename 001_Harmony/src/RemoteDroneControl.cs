@@ -1,7 +1,6 @@
 using HarmonyLib;
 using System;
 using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 
 namespace Harmony
@@ -36,8 +35,7 @@ namespace Harmony
                 // Only the first owned entity is checked; if it is not an EntityDrone the cast
                 // gives null and no button is added.
                 OwnedEntityData ownedEntity = player.GetOwnedEntities()[0];
-                var drone = GameManager.Instance.World.GetEntity(ownedEntity.Id) as EntityDrone;
-                return drone;
+                return GameManager.Instance.World.GetEntity(ownedEntity.Id) as EntityDrone;
             }
             return null;
         }
@@ -65,7 +63,7 @@ namespace Harmony
     [HarmonyPatch("handleMenuCommand")]
     public class DroneControlsCommand
     {
-        public static Boolean Prefix(XUiC_Radial __instance)
+        public static bool Prefix(XUiC_Radial __instance)
         {
             if (__instance.mCurrentlySelectedEntry != null && __instance.mCurrentlySelectedEntry.icon.SpriteName == "ui_game_symbol_dronecontrols")
             {
@@ -93,7 +91,7 @@ namespace Harmony
             if (__instance.mCurrentlySelectedEntry != null && __instance.mCurrentlySelectedEntry.icon.SpriteName == "ui_game_symbol_dronecontrols")
             {
                 // Track how long our new button has been selected for
-                hoverTime = hoverTime + Time.deltaTime;
+                hoverTime += Time.deltaTime;
 
                 // Threshold is seconds of continuous selection; Time.deltaTime makes it frame-rate
                 // independent, e.g. about 24 frames at 60 fps.
