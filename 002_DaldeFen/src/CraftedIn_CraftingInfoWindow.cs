@@ -62,7 +62,7 @@ namespace DaldeFen
                                 {
                                     if (___recipe.craftingArea.Length > 0)
                                     {
-                                        text = $"{Localization.Get("AreaName")}: {Localization.Get(___recipe.craftingArea)}"; ;
+                                        text = $"{Localization.Get("AreaName")}: {Localization.Get(___recipe.craftingArea)}";
 
                                     }
                                     else
@@ -88,11 +88,11 @@ namespace DaldeFen
                                 {
                                     if (___recipe.craftingArea.Length > 0)
                                     {
-                                        text = $"{Localization.Get(___recipe.craftingArea)}";
+                                        text = Localization.Get(___recipe.craftingArea);
                                     }
                                     else
                                     {
-                                        text = $"{Localization.Get("Backpack")}";
+                                        text = Localization.Get("Backpack");
                                     }
                                 }
                             }
@@ -133,8 +133,7 @@ namespace DaldeFen
                     }
                     if (bindingName == "showCraftingColor")
                     {
-                        text = YE_ReadText.ShowCrafting(___recipe, ___recipeList, __instance);
-                        value = text;
+                        value = YE_ReadText.ShowCrafting(___recipe, ___recipeList, __instance);
                         __result = true;
                     }
                     if (bindingName == "hascraftingArea")
@@ -162,8 +161,7 @@ namespace DaldeFen
                     }
                     if (bindingName == "craftingAreaCheck")
                     {
-                        text = YE_ReadText.ShowCraftingSprite(___recipe, ___recipeList, __instance);
-                        value = text;
+                        value = YE_ReadText.ShowCraftingSprite(___recipe, ___recipeList, __instance);
                         __result = true;
                     }
                 }

@@ -38,7 +38,7 @@ namespace DaldeFen
                                         {
                                             // Wildcard forge-category recipes are left out of the
                                             // list.
-                                            if (recipe.wildcardForgeCategory == false)
+                                            if (!recipe.wildcardForgeCategory)
                                             {
                                                 // Several recipes for the same item at one station
                                                 // add that station only once, so the list has no

@@ -41,8 +41,7 @@ namespace DaldeFen
         /// </summary>
         public static string ShowRepairTools(ItemClass itemClass)
         {
-            string text;
-            text = string.Empty;
+            string text = string.Empty;
             if (itemClass != null)
             {
                 if (itemClass.RepairTools != null && itemClass.RepairTools.Length > 0)
@@ -59,8 +58,7 @@ namespace DaldeFen
         /// </summary>
         public static string ShowCrafting(Recipe recipe, XUiC_RecipeList recipeList, XUiController xui)
         {
-            string text;
-            text = "255,0,0,255";
+            string text = "255,0,0,255";
             if (xui.CustomAttributes.ContainsKey("incorrect_area_color"))
             {
                 text = xui.CustomAttributes["incorrect_area_color"];
@@ -89,8 +87,7 @@ namespace DaldeFen
         /// </summary>
         public static string ShowCraftingSprite(Recipe recipe, XUiC_RecipeList recipeList, XUiController xui)
         {
-            string text;
-            text = "ui_game_symbol_x";
+            string text = "ui_game_symbol_x";
             if (xui.CustomAttributes.ContainsKey("incorrect_area_sprite"))
             {
                 text = xui.CustomAttributes["incorrect_area_sprite"];
